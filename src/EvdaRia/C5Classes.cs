@@ -27,7 +27,7 @@ namespace EvdaRia
         /// <summary> 
         /// Nome da Pasta que contém a srruta onde será salvo o log. O Nome da Pasta será criado junto do diretório da Aplicação caso não exista.
         /// </summary>
-        private string logFolderDirectory = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+        private string logFolderDirectory = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
         /// <summary> 
         /// Nome da Pasta que será gravado
@@ -405,7 +405,11 @@ namespace EvdaRia
 		public void Stop()
 		{
 			verify = false;
-			thread.Abort();
+			// With bad configuration Start made no thread.
+			if (thread != null)
+			{
+				thread.Abort();
+			}
 		}
 		#endregion
 

@@ -14,7 +14,7 @@ namespace EvdaRia
 
             // The settings file is looked up in the same folder as the running assembly, not in
             // the current directory.
-            string caminho = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string caminho = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             caminho = Path.Combine(caminho, "Configuracao.xml");
 
             //tentando carregar o Xml
