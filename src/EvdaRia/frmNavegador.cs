@@ -25,7 +25,8 @@ namespace EvdaRia
             if (configuracao == null)
             {
                 MessageBox.Show("O arquivo Configuracao.xml não foi encontrado ou está incorreto.");
-                base.Close();
+                // Fechada já no Load, a janela ainda seria mostrada; fecha quando o laço de mensagens começa.
+                base.BeginInvoke(new MethodInvoker(base.Close));
                 return;
             }
 
@@ -48,6 +49,7 @@ namespace EvdaRia
 
         private void btnAtualizar_Click(object sender, EventArgs e)
         {
+            log.log("Atualizando a página");
             webBrowser.Refresh();
         }
 
