@@ -73,7 +73,7 @@ namespace MeuNavegador.Tests
         /// <summary>
         /// Roda o navegador como Program.Main e cumpre os passos um a um num Timer, que bate também
         /// dentro das janelas modais; um passo que devolve false é tentado de novo. Devolve true
-        /// quando o programa terminou; passado o prazo, ou numa falha, fecha as janelas.
+        /// quando o programa terminou depois do último passo; passado o prazo, ou numa falha, fecha as janelas.
         /// </summary>
         public static bool Rodar(params Func<bool>[] passos)
         {
@@ -83,7 +83,6 @@ namespace MeuNavegador.Tests
             }
             int i = 0;
             bool pendente = false;
-            bool terminou = true;
             Exception falha = null;
             DateTime prazo = DateTime.Now.AddSeconds(20);
             using (Timer timer = new Timer { Interval = 50 })
@@ -101,24 +100,23 @@ namespace MeuNavegador.Tests
                         pendente = false;
                         try
                         {
-                            if (DateTime.Now > prazo)
+                            if (falha == null && DateTime.Now > prazo)
                             {
                                 throw new TimeoutException("Passo " + i + " não se cumpriu.");
                             }
-                            if (i < passos.Length && !passos[i++]())
+                            if (falha != null)
+                            {
+                                // Uma janela por vez, a de cima primeiro, para que cada laço modal termine.
+                                Application.OpenForms[Application.OpenForms.Count - 1].Close();
+                            }
+                            else if (i < passos.Length && !passos[i++]())
                             {
                                 i--;
                             }
                         }
                         catch (Exception e)
                         {
-                            timer.Stop();
                             falha = falha ?? e;
-                            terminou = false;
-                            foreach (Form janela in Application.OpenForms.Cast<Form>().Reverse().ToList())
-                            {
-                                janela.Close();
-                            }
                         }
                     }));
                 };
@@ -130,7 +128,7 @@ namespace MeuNavegador.Tests
             {
                 throw new Exception("Falha num passo", falha);
             }
-            return terminou;
+            return falha == null && i == passos.Length;
         }
 
         /// <summary>Fecha o navegador quando o teste não sai pela senha.</summary>
