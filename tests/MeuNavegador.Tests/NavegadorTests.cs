@@ -84,7 +84,7 @@ namespace MeuNavegador.Tests
             using (Servidor servidor = new Servidor())
             {
                 Configurar(Basica + "<socketserverip>localhost</socketserverip><socketserverport>" + servidor.Porta + "</socketserverport>");
-                Task envio = Task.Run(() => servidor.Enviar("7\nC5NAV\nConferir a doca 3<EOF>"));
+                Task.Run(() => servidor.Enviar("7\nC5NAV\nConferir a doca 3<EOF>"));
 
                 Assert.True(Rodar(
                     () => Janela<frmMensagem>() != null,
