@@ -312,12 +312,14 @@ namespace EvdaRia
 namespace EvdaRia
 {
     /// <summary>
-    /// State for one receive: reads are up to 2048 bytes, and sb collects the decoded text.
+    /// State for one receive: reads are up to 2048 bytes, and sb collects the decoded text. The
+    /// decoder keeps a character split between two reads until its last bytes arrive.
     /// </summary>
     public class StateObject
     {
         public const int BufferSize = 2048;
         public byte[] buffer = new byte[BufferSize];
+        public Decoder decoder = Encoding.UTF8.GetDecoder();
         public StringBuilder sb = new StringBuilder();
         public Socket workSocket = null;
     }
@@ -405,8 +407,10 @@ namespace EvdaRia
 		public void Stop()
 		{
 			verify = false;
+			// Ends the receive loop of StartListening, which shuts the socket down and closes it.
+			receiveDone.Set();
 			// With bad configuration Start made no thread.
-			if (thread != null)
+			if (thread != null && !thread.Join(1000))
 			{
 				thread.Abort();
 			}
@@ -490,7 +494,18 @@ namespace EvdaRia
 
                 int read = client.EndReceive( ar );
 
-                state.sb.Append( Encoding.UTF8.GetString( state.buffer, 0, read ) );
+                // No bytes: the server closed the connection. The receive chain ends and
+                // StartListening closes the socket.
+                if ( read == 0 )
+                {
+                    verify = false;
+                    receiveDone.Set();
+                    SendNotListeningNotification();
+                    return;
+                }
+
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount( read )];
+                state.sb.Append( chars, 0, state.decoder.GetChars( state.buffer, 0, read, chars, 0 ) );
 
                 // Splitting happens only when a handler is attached and more than one character is
                 // buffered. Otherwise the text keeps accumulating across reads.
@@ -499,13 +514,14 @@ namespace EvdaRia
                     String messagesStringReceived = state.sb.ToString( );
 
                     Regex regex = new Regex( endOfMessageString );
-                    // <EOF> holds no regex metacharacters, so it splits as literal text. Because
-                    // sb is cleared afterwards, text after the last <EOF> is parsed in this pass
-                    // too, not carried into the next read.
+                    // <EOF> holds no regex metacharacters, so it splits as literal text. The text
+                    // after the last <EOF> is a message not yet ended: it stays in sb for the next
+                    // read.
                     String[] stringMessagesArray = regex.Split( messagesStringReceived );
 
-                    foreach (string stringToParse in stringMessagesArray)
+                    for (int i = 0; i < stringMessagesArray.Length - 1; i++)
                     {
+                        string stringToParse = stringMessagesArray[i];
                         if ( stringToParse.Length > 0 )
                         {
                             // A bad piece sends notInterpretedMessage to the server and shows the
@@ -523,7 +539,7 @@ namespace EvdaRia
                         }
                     }
 
-                    state.sb = new StringBuilder();
+                    state.sb = new StringBuilder( stringMessagesArray[stringMessagesArray.Length - 1] );
                 }
 
                 // The next read reuses the same state object, so its sb carries over any text not

@@ -31,8 +31,35 @@ namespace MeuNavegador.Tests
 
                 cliente.SendReadConfirmation(segunda);
                 Assert.Equal("confirmMessageRead\n2\nSUPORTE<EOF>", servidor.Receber());
+
+                // Uma mensagem partida em duas leituras chega inteira.
+                servidor.Enviar("3\nC5NAV\nMei");
+                System.Threading.Thread.Sleep(500);
+                servidor.Enviar("o<EOF>");
+                Assert.True(recebidas.TryTake(out Message terceira, 10000));
+                Assert.Equal("Meio", terceira.Body);
+
+                // Stop fecha a conexão: o servidor lê o fim dela.
                 cliente.Stop();
+                Assert.Equal("", servidor.Receber());
             }
+        }
+
+        [Fact]
+        public void Servidor_que_fecha_a_conexao_avisa_que_nao_escuta()
+        {
+            BlockingCollection<NotListengingMessageEventArgs> avisos = new BlockingCollection<NotListengingMessageEventArgs>();
+            MessageSocketClient cliente;
+            using (Servidor servidor = new Servidor())
+            {
+                cliente = new MessageSocketClient(servidor.Porta, "localhost");
+                cliente.NotificationNotListening += (s, e) => avisos.Add(e);
+                cliente.Start();
+                servidor.Enviar("");
+            }
+
+            Assert.True(avisos.TryTake(out NotListengingMessageEventArgs aviso, 10000));
+            cliente.Stop();
         }
 
         [Fact]
