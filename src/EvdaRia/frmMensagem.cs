@@ -14,40 +14,38 @@ namespace EvdaRia
         {
             InitializeComponent();
             message = msg;
-            Rectangle screenRectangle = Screen.PrimaryScreen.Bounds;
+            int screenWidth = Screen.PrimaryScreen.Bounds.Width;
+            this.lblBkgTitle.Width = screenWidth;
+            this.lblTitle.Width = screenWidth;
+            this.imgAlerta.Width = screenWidth;
+            this.lblMensagem.Width = screenWidth;
 
-            int height = Screen.PrimaryScreen.Bounds.Width;
-            this.lblBkgTitle.Width = height;
-            this.lblTitle.Width = height;
-            this.imgAlerta.Width = height;
-            this.lblMensagem.Width = height;
-
-            int num2 = 0;
-            int num3 = 1;
+            int lineHeight = 0;
+            int lineCount = 1;
             Graphics graphics = base.CreateGraphics();
             try
             {
                 // Wrap estimate: a word that would reach the label width starts a new line. For
                 // example, with a 640 width, 600 already used and a 50-wide word, the count goes
                 // up and the new line holds 50 plus one space.
-                string[] strArray = this.message.Body.Split(new char[] { ' ' });
-                float width = graphics.MeasureString(" ", this.lblMensagem.Font).Width;
-                float num5 = 0f;
-                foreach (string text2 in strArray)
+                string[] words = this.message.Body.Split(' ');
+                float spaceWidth = graphics.MeasureString(" ", this.lblMensagem.Font).Width;
+                float lineWidth = 0f;
+                foreach (string word in words)
                 {
-                    float num6 = graphics.MeasureString(text2, this.lblMensagem.Font).Width;
-                    if (num5 + num6 >= this.lblMensagem.Width)
+                    float wordWidth = graphics.MeasureString(word, this.lblMensagem.Font).Width;
+                    if (lineWidth + wordWidth >= this.lblMensagem.Width)
                     {
-                        num3++;
-                        num5 = num6 + width;
+                        lineCount++;
+                        lineWidth = wordWidth + spaceWidth;
                     }
                     else
                     {
-                        num5 += num6 + width;
+                        lineWidth += wordWidth + spaceWidth;
                     }
                 }
                 // Height of one line, rounded up. The label height is the line count times this.
-                num2 = (int)Math.Ceiling((double)graphics.MeasureString("A", this.lblMensagem.Font).Height);
+                lineHeight = (int)Math.Ceiling(graphics.MeasureString("A", this.lblMensagem.Font).Height);
             }
             finally
             {
@@ -59,14 +57,13 @@ namespace EvdaRia
             // Messages from C5NAV get one extra line of height.
             if (this.message.Sender == "C5NAV")
             {
-                num3++;
+                lineCount++;
             }
-            this.lblMensagem.Height = num3 * num2;
+            this.lblMensagem.Height = lineCount * lineHeight;
             this.lblMensagem.Text = this.message.Body;
             // The OK image sits 3 pixels below the bottom of the message.
-            int num7 = (this.lblMensagem.Location.Y + this.lblMensagem.Height) + 3;
-            Point point = new Point((height - this.pictureOk.Width) / 2, num7);
-            this.pictureOk.Location = point;
+            int okTop = this.lblMensagem.Location.Y + this.lblMensagem.Height + 3;
+            this.pictureOk.Location = new Point((screenWidth - this.pictureOk.Width) / 2, okTop);
         }
 
         private void pictureOk_Click(object sender, EventArgs e)
