@@ -8,7 +8,6 @@ using System.Threading;
 
 using System.IO;
 using System.Reflection;
-using OpenNETCF.Net.NetworkInformation;
 
 namespace EvdaRia
 {
